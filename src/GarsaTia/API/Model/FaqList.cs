@@ -1,0 +1,10 @@
+using System;
+
+namespace GarsaTia.API.Model
+{
+    [Serializable]
+    public sealed class FaqList
+    {
+        public Faq[] faqs;
+    }
+}
