@@ -1,0 +1,9 @@
+using System;
+
+namespace GarsaTia.API.Model
+{
+    [Serializable]
+    public sealed class EngagementResult
+    {
+    }
+}

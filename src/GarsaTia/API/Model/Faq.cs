@@ -1,0 +1,11 @@
+using System;
+
+namespace GarsaTia.API.Model
+{
+    [Serializable]
+    public sealed class Faq
+    {
+        public string question;
+        public string answer;
+    }
+}
