@@ -20,7 +20,7 @@ public class DormeRexTests : IDisposable
 
     public DormeRexTests()
     {
-        DormeRex.BASE_URL = "http://127.0.0.1:" + FreePort() + "/";
+        DormeRex.BASE_URL = "http://127.0.0.1:" + FreePort() + "/api/";
         DormeRex.API_KEY = "test-key";
         server = new RewardsServer(DormeRex.BASE_URL, "test-key", "US");
         server.Start();
@@ -121,6 +121,11 @@ public class DormeRexTests : IDisposable
         DormeRex.API_KEY = "wrong-key";
         var error = Assert.Throws<UnityException>(() => Await(dormeRex.GetOfferCount()));
         Assert.Equal("Invalid API key", error.Message);
+
+        // Outside the server's prefix the listener answers with an HTML page, which rejects with the HTTP error.
+        DormeRex.BASE_URL = DormeRex.BASE_URL.Replace("/api/", "/");
+        error = Assert.Throws<UnityException>(() => Await(dormeRex.GetOfferCount()));
+        Assert.Equal("HTTP/1.1 404 Not Found", error.Message);
     }
 
     [Fact]

@@ -22,7 +22,15 @@ namespace GarsaTia.API
             }
             else if (www.isHttpError)
             {
-                var resultError = JsonUtility.FromJson<ResultError>(www.downloadHandler.text);
+                ResultError resultError = null;
+                try
+                {
+                    resultError = JsonUtility.FromJson<ResultError>(www.downloadHandler.text);
+                }
+                catch (Exception)
+                {
+                    // The body is not JSON, such as an HTML error page: www.error stands in for it.
+                }
                 var message = resultError == null || string.IsNullOrEmpty(resultError.__message) ? www.error : resultError.__message;
                 callback(false, message);
             }
