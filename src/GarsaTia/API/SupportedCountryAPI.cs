@@ -1,5 +1,3 @@
-using GarsaTia.API.Model;
-
 using System.Collections;
 
 using RSG;

@@ -101,8 +101,7 @@ namespace GarsaTia.API
                         return;
                     }
 
-                    var count = 0;
-                    int.TryParse(data, out count);
+                    int.TryParse(data, out var count);
                     promise.Resolve(count);
                 });
             }
